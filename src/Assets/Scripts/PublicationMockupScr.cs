@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PublicationMockupScr : MonoBehaviour {
+	
+	public bool READY;
+	public int id;
+	public bool real;
+	
+}
