@@ -97,7 +97,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
 
 	public static class Cursor {
 		public static Texture2D texture { get; private set; }

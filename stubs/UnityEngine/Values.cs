@@ -42,7 +42,6 @@ namespace UnityEngine {
 		public static bool operator !=(Vector3 a, Vector3 b){ return !(a == b); }
 		public override bool Equals(object other){ return other is Vector3 v && this == v; }
 		public override int GetHashCode(){ return HashCode.Combine(x, y, z); }
-		public override string ToString(){ return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	// Keeps the Euler angles it was given.

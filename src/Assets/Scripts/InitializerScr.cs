@@ -41,8 +41,11 @@ public class InitializerScr : MonoBehaviour {
 		if(www.error == null){
 			foreach(string linha in www.text.Split('\n')){
 				string[] campos = linha.Split(';');
-				if(campos.Length == 3 && int.Parse(campos[0]) < qtd){
-					wwwInt[int.Parse(campos[0])] = new int[]{int.Parse(campos[0]), int.Parse(campos[1]), int.Parse(campos[2])};
+				if(campos.Length == 3){
+					int id = int.Parse(campos[0]);
+					if(id < qtd){
+						wwwInt[id] = new int[]{id, int.Parse(campos[1]), int.Parse(campos[2])};
+					}
 				}
 			}
 		}else{
