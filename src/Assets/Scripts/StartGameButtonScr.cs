@@ -40,7 +40,7 @@ public class StartGameButtonScr : MonoBehaviour {
 			
 			currentSprite = (int) (timerRatio*chosenQtd);
 			
-			if(currentSprite == 8){
+			if(currentSprite == chosenQtd){
 				currentSprite--;
 			}
 			
