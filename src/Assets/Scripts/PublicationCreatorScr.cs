@@ -34,7 +34,7 @@ public class PublicationCreatorScr : MonoBehaviour {
 		}
 		
 		
-		spawnObj = Instantiate(publicationPrefab,spawnPos,Quaternion.identity) as GameObject;
+		spawnObj = Instantiate(publicationPrefab,spawnPos,Quaternion.identity);
 		PublicationReferencesScr pr = spawnObj.GetComponent<PublicationReferencesScr>();
 		PublicationCtrlScr pc = spawnObj.GetComponent<PublicationCtrlScr>();
 		

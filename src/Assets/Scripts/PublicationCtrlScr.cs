@@ -178,7 +178,7 @@ public class PublicationCtrlScr : MonoBehaviour {
 			}
 		}
 		
-		GameObject go = Instantiate(pointLossJuicePrefab, ReferencesHolderScr.instance.pointLossJuiceDestinationPos,Quaternion.identity)as GameObject;
+		GameObject go = Instantiate(pointLossJuicePrefab, ReferencesHolderScr.instance.pointLossJuiceDestinationPos,Quaternion.identity);
 		go.GetComponent<ErrorPointsJuiceScr>().setText(errorPoints);
 		activeNews = false;
 			

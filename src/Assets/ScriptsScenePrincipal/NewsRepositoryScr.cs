@@ -78,7 +78,7 @@ public class NewsRepositoryScr : MonoBehaviour {
 				newNews.qtdX = InitializerScr.instance.wwwInt[newNews.id][2];
 				
 				int total = newNews.qtdV + newNews.qtdX;
-				newNews.percentV = (int)( ((float)newNews.qtdV / (float)total) * 100);
+				newNews.percentV = (int)( ((float)newNews.qtdV / total) * 100);
 				newNews.percentX = 100 - newNews.percentV;
 				
 				newNews.valueV = (newNews.percentX / 10) + 1;
