@@ -55,7 +55,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job1_LanguageChoosesButtonMessageAndNextGamesNews(){
+	public void LanguageChoosesButtonMessageAndNextGamesNews(){
 		SceneManager.Click("Portugues");
 		Assert.Equal("languageChosen", Find<SpriteRenderer>("Portugues").sprite.name);
 		Assert.NotEqual("languageChosen", Find<SpriteRenderer>("English").sprite.name);
@@ -67,7 +67,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job2_StartReadsVotesAndHighscoresAndShowsThePublicationWithItsPercentages(){
+	public void StartReadsVotesAndHighscoresAndShowsThePublicationWithItsPercentages(){
 		// votes true, fake for ids 0..3
 		int[][] votes = { new[]{ 3, 1 }, new[]{ 1, 3 }, new[]{ 1, 1 }, new[]{ 2, 1 } };
 		for(int id = 0; id < 4; id++){
@@ -99,7 +99,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job3_RightAnswerReportsTheVoteAndEachLandingParticleAddsAFollower(){
+	public void RightAnswerReportsTheVoteAndEachLandingParticleAddsAFollower(){
 		StartGame();
 		SceneManager.Wait(1.5f);
 		PublicationCtrlScr first = Newest;
@@ -116,7 +116,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Rule_WrongAnswerCostsAThirdOfTheRoundsBestPlusOne_AndZeroEndsTheGame(){
+	public void WrongAnswerCostsAThirdOfTheRoundsBestPlusOne_AndZeroEndsTheGame(){
 		EvenVotes();
 		StartGame();
 		Answer(true);
@@ -140,7 +140,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job4_AFollowerDrainsEvery5sWithoutAnswer_AndTheDangerHudBlinksAtAThirdPlusOne(){
+	public void AFollowerDrainsEvery5sWithoutAnswer_AndTheDangerHudBlinksAtAThirdPlusOne(){
 		StartGame();
 		SceneManager.Wait(4.7f);
 		Assert.Equal(10, Game.followersCount);
@@ -159,7 +159,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job5_GameOverAtZeroBringsStartBack_AndANewStartPlaysAFreshRound(){
+	public void GameOverAtZeroBringsStartBack_AndANewStartPlaysAFreshRound(){
 		StartGame();
 		SceneManager.Wait(50);
 		Assert.False(Game.gameRunning);
@@ -177,7 +177,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job6_NameIsEditedWhileARoundRuns_LettersOnlyAtMost8(){
+	public void NameIsEditedWhileARoundRuns_LettersOnlyAtMost8(){
 		SceneManager.Click("PlayerName");
 		Assert.DoesNotContain("PlayerNameMsg", Screen);
 		StartGame();
@@ -198,7 +198,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job7_AScoreBeatingThePlayersBestAndTheFifthIsSentAndTheTableReadBack(){
+	public void AScoreBeatingThePlayersBestAndTheFifthIsSentAndTheTableReadBack(){
 		int[] scores = { 40, 30, 20, 18, 16 };
 		for(int i = 0; i < 5; i++){
 			Get("highscore?id=" + (100 + i) + "&name=P" + i + "&score=" + scores[i]);
@@ -223,7 +223,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job8_EveryThirdRightAnswerShowsTheNextTipOfTheLanguage_TheIconShowsAnother(){
+	public void EveryThirdRightAnswerShowsTheNextTipOfTheLanguage_TheIconShowsAnother(){
 		SceneManager.Click("Portugues");
 		StartGame();
 		Answer(true);
@@ -248,7 +248,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job8_ATipFadesOutWhenClicked(){
+	public void ATipFadesOutWhenClicked(){
 		StartGame();
 		Answer(true);
 		Answer(true);
@@ -261,7 +261,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job9_SourceOpensTheNewsLink_PortfolioThePortfolio(){
+	public void SourceOpensTheNewsLink_PortfolioThePortfolio(){
 		StartGame();
 		TextWriter console = Console.Out;
 		StringWriter printed = new StringWriter();
@@ -276,7 +276,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job10_TheTracksPlayOneAfterAnother(){
+	public void TheTracksPlayOneAfterAnother(){
 		AudioSource[] tracks = MusicPlayerScr.Instance.myAs.Select(m => m.GetComponent<AudioSource>()).ToArray();
 		Assert.True(tracks[0].isPlaying);
 		SceneManager.Wait(60.1f);
@@ -287,7 +287,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Job11_WindowIs800x600_CursorChangesWhileHeld_EscapeQuits(){
+	public void WindowIs800x600_CursorChangesWhileHeld_EscapeQuits(){
 		Assert.Equal((800, 600), (UnityEngine.Screen.width, UnityEngine.Screen.height));
 		SceneManager.mouseHeld = true;
 		SceneManager.Frame();
